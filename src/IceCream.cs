@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using defaultNameSpace;
-
 /// <summary>
 /// Timeline: fall at 0, cry at 0.7, arm back from 3.1 to 3.7, cone reset at 3.2, unlocked at 3.7.
 /// </summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using defaultNameSpace;
-
 /// <summary>
 /// Times inside the first callback count from 0.3s. The cabin has its own 5s guard.
 /// </summary>

@@ -8,6 +8,10 @@ public class Trigger : GameBehaviour
 	public MonoBehaviour Target;
     public string Tag;
 
+	void OnTriggerEnter2D(Collider2D other) {
+		OnColliderEnter2D(other.gameObject);
+	}
+
 	void OnColliderEnter2D(GameObject other) {
         if (Tag.Length>0 && other.tag != Tag)
             return;

@@ -1,0 +1,3 @@
+public interface IChildBehaviour {
+	void Jump(System.Action callback);
+}

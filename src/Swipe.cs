@@ -1,0 +1,5 @@
+public enum Swipe {
+	None,
+	Left,
+	Right
+}

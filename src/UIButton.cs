@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIButton : GameBehaviour {
+
+	public void SetText(string text) {
+		GetComponent<TextMesh>().text = text;
+	}
+}
