@@ -34,6 +34,16 @@ public static class Scenes {
 		return go;
 	}
 
+	/// <summary>
+	/// A root object with the script, which a tap on it calls.
+	/// </summary>
+	static T Actor<T> (string name, float x, float y, string method, float width = 2, float height = 2) where T : MonoBehaviour {
+		GameObject go = Make(name, null, x, y);
+		T script = go.AddComponent<T>();
+		Tappable(go, script, method, width, height);
+		return script;
+	}
+
 	static AudioClip Clip (string name) { return new AudioClip { name = name }; }
 
 	static tk2dSprite Sprite (GameObject go, string name, float alpha = 1) {
@@ -176,11 +186,9 @@ public static class Scenes {
 		colors.whiteChalk = chalks[3]; colors.whiteShadow = shadows[3];
 		colors.yellowChalk = chalks[4]; colors.yellowShadow = shadows[4];
 
-		GameObject spongeObject = Make("Sponge", null, 11, -8);
-		Sponge sponge = spongeObject.AddComponent<Sponge>();
+		Sponge sponge = Actor<Sponge>("Sponge", 11, -8, "SpongeTap");
 		sponge.blackboard = picture;
 		sponge.AudioSponge = Clip("AudioSponge");
-		Tappable(spongeObject, sponge, "SpongeTap");
 	}
 
 	static void CastleScene () {
@@ -214,15 +222,13 @@ public static class Scenes {
 
 	static void FerrisWheelScene () {
 		Common(true);
-		GameObject wheelObject = Make("Wheel", null, -4, 2);
-		Wheel wheel = wheelObject.AddComponent<Wheel>();
+		Wheel wheel = Actor<Wheel>("Wheel", -4, 2, "WheelTap", 8, 8);
 		wheel.audioCentrifuge = Clip("audioCentrifuge");
-		wheelObject.AddComponent<WheelJoint2D>().motor = new JointMotor2D { motorSpeed = 5 };
-		Sprite(Make("Lights", wheelObject), "Lights_Off");
-		Tappable(wheelObject, wheel, "WheelTap", 8, 8);
+		wheel.gameObject.AddComponent<WheelJoint2D>().motor = new JointMotor2D { motorSpeed = 5 };
+		Sprite(Make("Lights", wheel.gameObject), "Lights_Off");
 
-		GameObject pairObject = Make("Pair", null, -11, -5);
-		Pair pair = pairObject.AddComponent<Pair>();
+		Pair pair = Actor<Pair>("Pair", -11, -5, "Shake", 3, 3);
+		GameObject pairObject = pair.gameObject;
 		pair.AudioCabin = Clip("AudioCabin");
 		pair.AudioCry = Clip("AudioCry");
 		pair.AudioLaugh = Clip("AudioLaugh");
@@ -234,7 +240,6 @@ public static class Scenes {
 		GameObject cabin = Make("Cabin", pairObject);
 		cabin.AddComponent<Rigidbody2D>().gravityScale = 0;
 		pair.cabin = cabin.AddComponent<Cabin>();
-		Tappable(pairObject, pair, "Shake", 3, 3);
 
 		GameObject ticketsObject = Make("Tickets");
 		Tickets tickets = ticketsObject.AddComponent<Tickets>();
@@ -256,8 +261,8 @@ public static class Scenes {
 		GameObject salesman = Tappable(Make("Salesman", ticketsObject, 7, -2), tickets, "SalesmanTap");
 		salesman.AddComponent<tk2dSpriteAnimator>();
 
-		GameObject iceCreamObject = Make("IceCream", null, 2, -7);
-		IceCream iceCream = iceCreamObject.AddComponent<IceCream>();
+		IceCream iceCream = Actor<IceCream>("IceCream", 2, -7, "Fall", 2, 3);
+		GameObject iceCreamObject = iceCream.gameObject;
 		iceCream.AudioCry = Clip("AudioCry");
 		iceCream.AudioFall = Clip("AudioFall");
 		Make("Arm", iceCreamObject);
@@ -265,34 +270,23 @@ public static class Scenes {
 		cone.AddComponent<Rigidbody2D>().isKinematic = true;
 		Sprite(cone, "Ice_Cream").SortingOrder = 26;
 		Part<tk2dSpriteAnimator>(iceCreamObject, "Body");
-		Tappable(iceCreamObject, iceCream, "Fall", 2, 3);
 
-		GameObject girlObject = Make("Waving Girl", null, -5, -7);
-		WavingGirl girl = girlObject.AddComponent<WavingGirl>();
+		WavingGirl girl = Actor<WavingGirl>("Waving Girl", -5, -7, "Wave", 2, 3);
 		girl.AudioWaving = Clip("AudioWaving");
-		Make("Arm", girlObject);
-		Part<tk2dSpriteAnimator>(girlObject, "Body");
-		Tappable(girlObject, girl, "Wave", 2, 3);
-	}
-
-	static T Shaker<T> (string name, float x, float y) where T : MonoBehaviour {
-		GameObject go = Make(name, null, x, y);
-		T script = go.AddComponent<T>();
-		Tappable(go, script, "Shake", 2.5f, 2);
-		return script;
+		Make("Arm", girl.gameObject);
+		Part<tk2dSpriteAnimator>(girl.gameObject, "Body");
 	}
 
 	static void MudKitchenScene () {
 		Common(true);
-		Bottles bottles = Make("Bottles", null, -11, 6).AddComponent<Bottles>();
+		Bottles bottles = Actor<Bottles>("Bottles", -11, 6, "ShakeBottles");
 		bottles.audioShake = Clip("audioShake");
 		string[] grounds = { "Mud", "Rock", "Sand" };
 		foreach (string ground in grounds) Make(ground, bottles.gameObject);
-		Tappable(bottles.gameObject, bottles, "ShakeBottles");
 		Cups cups = Make("Cups").AddComponent<Cups>();
 
-		GameObject potObject = Make("Pot", null, 0, 0);
-		Pot pot = potObject.AddComponent<Pot>();
+		Pot pot = Actor<Pot>("Pot", 0, 0, "ShakeBottles", 4, 3);
+		GameObject potObject = pot.gameObject;
 		pot.bottles = bottles;
 		pot.cups = cups;
 		pot.audioPlant = Clip("audioPlant");
@@ -303,35 +297,30 @@ public static class Scenes {
 			GameObject groupObject = Make(group, potCherries);
 			for (int i = 1; i <= 6; i++) Sprite(Make("Sprite", Make(group + " " + i, groupObject, i - 3.5f, 0)), group, 0);
 		}
-		Tappable(potObject, pot, "ShakeBottles", 4, 3);
 
 		for (int i = 0; i < grounds.Length; i++) {
-			GameObject groundObject = Make("Ground " + grounds[i], null, -11 + 3 * i, -7);
-			Ground ground = groundObject.AddComponent<Ground>();
+			Ground ground = Actor<Ground>("Ground " + grounds[i], -11 + 3 * i, -7, "Drop", 2.5f, 2);
 			ground.type = grounds[i].ToLower();
 			ground.nextGround = i;
 			ground.pot = pot;
 			ground.cups = cups;
 			ground.audioGround = Clip("audioGround");
-			Make("Sprite", Make("Head", groundObject));
-			Tappable(groundObject, ground, "Drop", 2.5f, 2);
+			Make("Sprite", Make("Head", ground.gameObject));
 		}
 
 		string[] plants = { "Berries", "Flowers", "Leaves" };
 		for (int i = 0; i < plants.Length; i++) {
-			GameObject plantObject = Make("Plant " + plants[i], null, 5 + 3 * i, 7);
-			Plant plant = plantObject.AddComponent<Plant>();
+			Plant plant = Actor<Plant>("Plant " + plants[i], 5 + 3 * i, 7, "Drop", 2.5f, 2);
 			plant.pot = pot;
 			plant.cups = cups;
 			plant.nextCherry = i;
 			plant.audioPlant = Clip("audioPlant");
-			GameObject leaves = Make("Children", plantObject);
+			GameObject leaves = Make("Children", plant.gameObject);
 			for (int j = 1; j <= 4; j++) Make("Child " + j, leaves, j - 2.5f, 0);
-			Tappable(plantObject, plant, "Drop", 2.5f, 2);
 		}
 
-		GameObject cupObject = Make("Cup", null, 4, -7);
-		Cup cup = cupObject.AddComponent<Cup>();
+		Cup cup = Actor<Cup>("Cup", 4, -7, "Touched", 2.5f, 2);
+		GameObject cupObject = cup.gameObject;
 		cup.cups = cups;
 		cup.bottles = bottles;
 		cup.audioCreate = Clip("audioCreate");
@@ -344,18 +333,17 @@ public static class Scenes {
 			GameObject groupObject = Make(plants[i], cupCherries);
 			foreach (string item in items[i]) Sprite(Make(item, groupObject), item, 0);
 		}
-		Tappable(cupObject, cup, "Touched", 2.5f, 2);
 
-		Mug mug = Shaker<Mug>("Mug", -11, 1);
+		Mug mug = Actor<Mug>("Mug", -11, 1, "Shake", 2.5f, 2);
 		Make("Sprite", Make("Head", mug.gameObject));
 		mug.audioMug = Clip("audioMug");
-		Glass glass = Shaker<Glass>("Glass", -8, 2);
+		Glass glass = Actor<Glass>("Glass", -8, 2, "Shake", 2.5f, 2);
 		Make("Body", glass.gameObject);
 		glass.audioGlass = Clip("audioGlass");
-		Plate plate = Shaker<Plate>("Plate", -5, 2);
+		Plate plate = Actor<Plate>("Plate", -5, 2, "Shake", 2.5f, 2);
 		Make("Body", plate.gameObject);
 		plate.audioPlate = Clip("audioPlate");
-		Shaker<KitchenTool>("Kitchen Tool", -7, 6).audioTool = Clip("audioTool");
+		Actor<KitchenTool>("Kitchen Tool", -7, 6, "Shake", 2.5f, 2).audioTool = Clip("audioTool");
 
 		GameObject weightObject = Make("Weight", null, 8, 0);
 		Weight weight = weightObject.AddComponent<Weight>();
@@ -365,84 +353,64 @@ public static class Scenes {
 		Make("Bowl", Tappable(Make("Left", arms, -2, 0), weight, "LeftSide"));
 		Make("Bowl", Tappable(Make("Right", arms, 2, 0), weight, "RightSide"));
 
-		GameObject dropObject = Make("Drop Bottle", null, 8, -7);
-		DropBottle drop = dropObject.AddComponent<DropBottle>();
-		dropObject.AddComponent<AudioSource>();
-		Part<PlaygroundParticlesC>(dropObject, "Drop");
-		Make("Lever", dropObject);
-		Tappable(dropObject, drop, "Drop", 2, 3);
+		GameObject drop = Actor<DropBottle>("Drop Bottle", 8, -7, "Drop", 2, 3).gameObject;
+		drop.AddComponent<AudioSource>();
+		Part<PlaygroundParticlesC>(drop, "Drop");
+		Make("Lever", drop);
 
-		GameObject fumeObject = Make("Fume Bottle", null, 11, -7);
-		FumeBottle fume = fumeObject.AddComponent<FumeBottle>();
+		FumeBottle fume = Actor<FumeBottle>("Fume Bottle", 11, -7, "Fume", 2, 3);
 		fume.audioBottle = Clip("audioBottle");
-		Part<PlaygroundParticlesC>(fumeObject, "Fume");
-		Tappable(fumeObject, fume, "Fume", 2, 3);
+		Part<PlaygroundParticlesC>(fume.gameObject, "Fume");
 	}
 
 	static void PirateShipScene () {
 		Common(true);
-		GameObject anchorObject = Make("Anchor", null, -11, -2);
-		Anchor anchor = anchorObject.AddComponent<Anchor>();
+		Anchor anchor = Actor<Anchor>("Anchor", -11, -2, "AnchorTap", 2, 3);
 		anchor.AudioMove = Clip("AudioMove");
 		anchor.AudioSwing = Clip("AudioSwing");
-		GameObject rope = Make("Rope", anchorObject);
+		GameObject rope = Make("Rope", anchor.gameObject);
 		Make("Anchor", rope, 0, -2); Make("Middle", rope, 0, -1);
-		Tappable(anchorObject, anchor, "AnchorTap", 2, 3);
 
-		GameObject flagObject = Make("Flag", null, 0, 7);
-		Flag flag = flagObject.AddComponent<Flag>();
+		Flag flag = Actor<Flag>("Flag", 0, 7, "FlagTap");
 		flag.AudioShow = Clip("AudioShow");
 		flag.AudioHide = Clip("AudioHide");
-		Sprite(Make("Skull", Make("Flag", flagObject)), "Skull");
-		Tappable(flagObject, flag, "FlagTap");
+		Sprite(Make("Skull", Make("Flag", flag.gameObject)), "Skull");
 
-		GameObject helmObject = Make("Helm", null, 4, 0);
-		Helm helm = helmObject.AddComponent<Helm>();
+		Helm helm = Actor<Helm>("Helm", 4, 0, "WheelTap");
 		helm.AudioHelm = Clip("AudioHelm");
-		Make("Wheel", helmObject);
-		Tappable(helmObject, helm, "WheelTap");
+		Make("Wheel", helm.gameObject);
 
-		GameObject sailObject = Make("Sail", null, 0, 2);
-		Sail sail = sailObject.AddComponent<Sail>();
+		Sail sail = Actor<Sail>("Sail", 0, 2, "SailTap", 4, 4);
 		sail.AudioDown = Clip("AudioDown");
 		sail.AudioUp = Clip("AudioUp");
-		Part<tk2dSpriteAnimator>(sailObject, "Sail");
-		foreach (string animal in new[] { "Crab", "Octopus", "Whale" }) Sprite(Make(animal, sailObject), animal);
-		Tappable(sailObject, sail, "SailTap", 4, 4);
+		Part<tk2dSpriteAnimator>(sail.gameObject, "Sail");
+		foreach (string animal in new[] { "Crab", "Octopus", "Whale" }) Sprite(Make(animal, sail.gameObject), animal);
 
-		GameObject hatBoyObject = Make("Hat Boy", null, -6, -2);
-		HatBoy hatBoy = hatBoyObject.AddComponent<HatBoy>();
+		HatBoy hatBoy = Actor<HatBoy>("Hat Boy", -6, -2, "FlyAway", 2, 3);
 		hatBoy.AudioFlewAway = Clip("AudioFlewAway");
 		hatBoy.AudioPutOn = Clip("AudioPutOn");
 		for (int i = 1; i <= 3; i++) {
-			GameObject holder = Make("Hat " + i, hatBoyObject, 0, 1.5f);
+			GameObject holder = Make("Hat " + i, hatBoy.gameObject, 0, 1.5f);
 			holder.AddComponent<Rigidbody2D>().isKinematic = true;
 			Make("Hat", holder);
 		}
-		Make("Arm", hatBoyObject);
-		Tappable(hatBoyObject, hatBoy, "FlyAway", 2, 3);
+		Make("Arm", hatBoy.gameObject);
 
-		GameObject pirateObject = Make("Pirate Boy", null, 8, 0);
-		PirateBoy pirate = pirateObject.AddComponent<PirateBoy>();
+		PirateBoy pirate = Actor<PirateBoy>("Pirate Boy", 8, 0, "WindowTap");
 		pirate.AudioSing = Clip("AudioSing");
-		Make("Arm", pirateObject);
-		Tappable(pirateObject, pirate, "WindowTap");
+		Make("Arm", pirate.gameObject);
 
-		GameObject parrotObject = Make("Parrot", null, 11, 3);
-		Parrot parrot = parrotObject.AddComponent<Parrot>();
+		Parrot parrot = Actor<Parrot>("Parrot", 11, 3, "WindowTap");
 		parrot.AudioParrot = Clip("AudioParrot");
-		Part<tk2dSpriteAnimator>(parrotObject, "Body");
-		Tappable(parrotObject, parrot, "WindowTap");
+		Part<tk2dSpriteAnimator>(parrot.gameObject, "Body");
 
-		GameObject telescopeObject = Make("Telescope Boy", null, -4, 4);
-		TelescopeBoy telescope = telescopeObject.AddComponent<TelescopeBoy>();
+		TelescopeBoy telescope = Actor<TelescopeBoy>("Telescope Boy", -4, 4, "BoyTap");
 		telescope.AudioTelescope1 = Clip("AudioTelescope1");
 		telescope.AudioTelescope2 = Clip("AudioTelescope2");
-		Make("Arm", telescopeObject); Make("Head", telescopeObject);
-		Tappable(telescopeObject, telescope, "BoyTap");
+		Make("Arm", telescope.gameObject); Make("Head", telescope.gameObject);
 
-		GameObject swimmersObject = Make("Swimmers", null, 0, -6);
-		Swimmers swimmers = swimmersObject.AddComponent<Swimmers>();
+		Swimmers swimmers = Actor<Swimmers>("Swimmers", 0, -6, "Swim", 6, 3);
+		GameObject swimmersObject = swimmers.gameObject;
 		swimmers.AudioDown = Clip("AudioDown");
 		swimmers.AudioSplash = Clip("AudioSplash");
 		for (int i = 1; i <= 5; i++) {
@@ -452,7 +420,6 @@ public static class Scenes {
 			Sprite(Make("Body Black", swimmer), "Swimmer_" + i + "_Black");
 		}
 		Part<PlaygroundParticlesC>(swimmersObject, "Splash");
-		Tappable(swimmersObject, swimmers, "Swim", 6, 3);
 	}
 
 	static FormDrag Form (string name, GameObject parent, float x, float y, PolygonCollider2D area) {
@@ -509,8 +476,8 @@ public static class Scenes {
 		tiles.prefab = Make("Tile", row);
 		Sprite(tiles.prefab, "Ground").size = new Vector2(3, 1);
 
-		GameObject theatre = Make("Theatre", null, 10, 2);
-		Peekaboo peekaboo = theatre.AddComponent<Peekaboo>();
+		Peekaboo peekaboo = Actor<Peekaboo>("Theatre", 10, 2, "PeekabooTap", 5, 5);
+		GameObject theatre = peekaboo.gameObject;
 		peekaboo.AudioClaun = Clip("AudioClaun");
 		peekaboo.AudioPrincess = Clip("AudioPrincess");
 		peekaboo.AudioWizard = Clip("AudioWizard");
@@ -526,12 +493,9 @@ public static class Scenes {
 		Make("Arm - Left", wizard);
 		Part<PlaygroundParticlesC>(Make("Arm - Right", wizard), "Magic").emit = false;
 		Inactive(princess); Inactive(claun); Inactive(wizard);
-		Tappable(theatre, peekaboo, "PeekabooTap", 5, 5);
 
-		GameObject peekObject = Make("Peek", null, 11, -6);
-		Peek peek = peekObject.AddComponent<Peek>();
+		Peek peek = Actor<Peek>("Peek", 11, -6, "BoyTap", 2, 3);
 		peek.AudioPeek = Clip("AudioPeek");
-		Make("Body", peekObject);
-		Tappable(peekObject, peek, "BoyTap", 2, 3);
+		Make("Body", peek.gameObject);
 	}
 }
