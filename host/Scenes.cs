@@ -74,7 +74,7 @@ public static class Scenes {
 		parental.questionLabel = Part<tk2dTextMesh>(gate, "Question", 0, 6);
 		parental.answerLabel = Part<tk2dTextMesh>(gate, "Answer", 0, 4);
 		for (int key = 0; key < 11; key++) {
-			GameObject button = Make(key < 10 ? key.ToString() : "X", gate, -8 + 4 * (key % 5), -1 - 3 * (key / 5));
+			GameObject button = Make(key < 10 ? key.ToString() : "X", gate, -8 + 4 * (key % 5), -2 - 3 * (key / 5));
 			button.AddComponent<BoxCollider2D>().size = new Vector2(2, 2);
 			button.AddComponent<KeyboardKey>();
 		}

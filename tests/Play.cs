@@ -27,11 +27,13 @@ public abstract class Play : IDisposable {
 	}
 
 	/// <summary>
-	/// Loads the level and runs its first frame, where its scripts start.
+	/// Loads the level and runs its first frame, where its scripts start; what that printed is
+	/// passed over.
 	/// </summary>
-	protected static void Load (string level) {
+	protected void Load (string level) {
 		Program.Load(level);
 		Engine.Frame();
+		Heard();
 	}
 
 	/// <summary>
@@ -45,6 +47,8 @@ public abstract class Play : IDisposable {
 
 	protected static T Get<T> (string path) where T : class { return Program.Find(path).GetComponent<T>(); }
 	protected static Transform At (string path) { return Program.Find(path).transform; }
+	protected static float Alpha (string path) { return Get<tk2dSprite>(path).color.a; }
+	protected static string Clip (string path) { return Get<tk2dSpriteAnimator>(path).clip; }
 
 	/// <summary>
 	/// The z angle between -180 and 180.
