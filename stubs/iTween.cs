@@ -123,9 +123,7 @@ public static class iTweenExtensions {
 
 	public static void MoveTo (this GameObject go, Vector3 position, float time, float delay, iTween.EaseType ease) {
 		Transform t = go.transform;
-		Vector3 from = t.position;
-		iTween.Add(go, time, delay, ease, () => from = t.position,
-			p => t.position = p == 1 ? position : from + (position - from) * p);
+		To(go, position, time, delay, ease, () => t.position, v => t.position = v);
 	}
 
 	/// <summary>
@@ -155,8 +153,14 @@ public static class iTweenExtensions {
 
 	public static void ScaleTo (this GameObject go, Vector3 scale, float time, float delay, iTween.EaseType ease) {
 		Transform t = go.transform;
-		Vector3 from = t.localScale;
-		iTween.Add(go, time, delay, ease, () => from = t.localScale,
-			p => t.localScale = p == 1 ? scale : from + (scale - from) * p);
+		To(go, scale, time, delay, ease, () => t.localScale, v => t.localScale = v);
+	}
+
+	/// <summary>
+	/// From the value when the tween starts to the target, exactly on it at the end.
+	/// </summary>
+	static void To (GameObject go, Vector3 target, float time, float delay, iTween.EaseType ease, Func<Vector3> get, Action<Vector3> set) {
+		Vector3 from = get();
+		iTween.Add(go, time, delay, ease, () => from = get(), p => set(p == 1 ? target : from + (target - from) * p));
 	}
 }

@@ -24,7 +24,6 @@ namespace UnityEngine {
 
 		public override bool Equals (object other) { return other is Object && this == (Object)other; }
 		public override int GetHashCode () { return base.GetHashCode(); }
-		public override string ToString () { return name; }
 
 		/// <summary>
 		/// The object goes at the end of the frame.
@@ -180,7 +179,6 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 
 		public T GetComponent<T> () where T : class { return owner.GetComponent<T>(); }
@@ -221,10 +219,7 @@ namespace UnityEngine {
 			}
 		}
 
-		public Vector3 localEulerAngles {
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
+		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } }
 
 		/// <summary>
 		/// Setting the parent keeps the world position and rotation.

@@ -6,11 +6,11 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public enum ForceMode2D { Force, Impulse }
 
-	public class Collider2D : Component {
+	public abstract class Collider2D : Component {
 		public bool isTrigger;
 
-		public virtual bool OverlapPoint (Vector2 point) { return false; }
-		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+		public abstract bool OverlapPoint (Vector2 point);
+		public abstract Bounds bounds { get; }
 	}
 
 	/// <summary>
