@@ -49,7 +49,7 @@ namespace UnityEngine {
 			copy.name = source.name + "(Clone)";
 			copy.transform.localPosition = position;
 			copy.transform.localRotation = rotation;
-			if (!wasBuilding) Engine.Activate(copy);
+			if (!wasBuilding && copy.activeSelf) Engine.Activate(copy);
 			return copy;
 		}
 
