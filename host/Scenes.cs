@@ -57,8 +57,6 @@ public static class Scenes {
 		return Make(name, parent, x, y).AddComponent<T>();
 	}
 
-	static void Inactive (GameObject go) { go.SetActive(false); }
-
 	/// <summary>
 	/// The camera, the parental gate and the settings button, which every level has, and the back
 	/// button of the levels outside Menu and IAP.
@@ -142,8 +140,8 @@ public static class Scenes {
 		GameObject buy = Tappable(Make("Buy", purchaseUI, 0, 2), store, "Purchase", 8, 3);
 		store.textPurchase = Text("Text", buy, 0, 0, "Unlock all");
 		store.spinnerPurchase = Make("Spinner", buy);
-		Inactive(store.spinnerPurchase);
-		Inactive(purchaseUI);
+		store.spinnerPurchase.SetActive(false);
+		purchaseUI.SetActive(false);
 
 		GameObject price = Make("Price", null, 0, 5);
 		PurchaseButton button = price.AddComponent<PurchaseButton>();
@@ -151,7 +149,7 @@ public static class Scenes {
 		button.store = store;
 		button.spinner = Make("Spinner", null, 0, 2);
 		button.errorMessage = Text("Error", null, 0, -2, "Cannot connect to store.");
-		Inactive(button.errorMessage);
+		button.errorMessage.SetActive(false);
 		button.purchaseUI = purchaseUI;
 		button.connectionTimeout = 5;
 
@@ -178,7 +176,7 @@ public static class Scenes {
 		for (int i = 0; i < names.Length; i++) {
 			chalks[i] = Tappable(Make(names[i], colors.gameObject, -8 + 4 * i, 0), colors, "Set" + names[i], 3, 1.5f);
 			shadows[i] = Make(names[i] + " Shadow", colors.gameObject, -8 + 4 * i, -1);
-			if (names[i] != "White") Inactive(shadows[i]);
+			if (names[i] != "White") shadows[i].SetActive(false);
 		}
 		colors.blueChalk = chalks[0]; colors.blueShadow = shadows[0];
 		colors.greenChalk = chalks[1]; colors.greenShadow = shadows[1];
@@ -453,7 +451,7 @@ public static class Scenes {
 		PolygonCollider2D area = Make("Droppable Area", null, -3, -1, 5).AddComponent<PolygonCollider2D>();
 		area.points = new[] { new Vector2(-5, -5), new Vector2(5, -5), new Vector2(5, 5), new Vector2(-5, 5) };
 		GameObject forms = Make("Forms"), prefabs = Make("Prefabs");
-		Inactive(prefabs);
+		prefabs.SetActive(false);
 		string[] shapes = { "Square", "Circle" };
 		for (int i = 0; i < shapes.Length; i++) {
 			FormDrag original = Form(shapes[i], forms, -11, 4 - 4 * i, area);
@@ -492,7 +490,7 @@ public static class Scenes {
 		GameObject wizard = Make("Wizard", theatre);
 		Make("Arm - Left", wizard);
 		Part<PlaygroundParticlesC>(Make("Arm - Right", wizard), "Magic").emit = false;
-		Inactive(princess); Inactive(claun); Inactive(wizard);
+		princess.SetActive(false); claun.SetActive(false); wizard.SetActive(false);
 
 		Peek peek = Actor<Peek>("Peek", 11, -6, "BoyTap", 2, 3);
 		peek.AudioPeek = Clip("AudioPeek");
