@@ -97,11 +97,7 @@ public static class iTweenExtensions {
 
 	public static void MoveBy (this GameObject go, Vector3 amount, float time, float delay, iTween.EaseType ease) {
 		Transform t = go.transform;
-		float done = 0;
-		iTween.Add(go, time, delay, ease, null, p => {
-			t.localPosition = t.localPosition + t.localRotation * (amount * (p - done));
-			done = p;
-		});
+		By(go, time, delay, ease, share => t.localPosition = t.localPosition + t.localRotation * (amount * share));
 	}
 
 	public static void RotateBy (this GameObject go, Vector3 turns, float time, float delay, EaseType ease = EaseType.easeOutExpo) {
@@ -110,9 +106,16 @@ public static class iTweenExtensions {
 
 	public static void RotateBy (this GameObject go, Vector3 turns, float time, float delay, iTween.EaseType ease) {
 		Transform t = go.transform;
+		By(go, time, delay, ease, share => t.localRotation = t.localRotation * Quaternion.Euler(turns * (360 * share)));
+	}
+
+	/// <summary>
+	/// Hands on each frame's share of the whole change, so tweens on the same object add up.
+	/// </summary>
+	static void By (GameObject go, float time, float delay, iTween.EaseType ease, Action<float> apply) {
 		float done = 0;
 		iTween.Add(go, time, delay, ease, null, p => {
-			t.localRotation = t.localRotation * Quaternion.Euler(turns * (360 * (p - done)));
+			apply(p - done);
 			done = p;
 		});
 	}

@@ -98,9 +98,10 @@ namespace UnityEngine {
 		}
 
 		internal static void Simulate (float dt) {
+			List<Collider2D> colliders = Physics2D.Colliders();
 			foreach (GameObject go in Engine.objects.ToArray()) {
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
-				if (body != null && !body.isKinematic && go.activeInHierarchy) body.Step(dt);
+				if (body != null && !body.isKinematic && go.activeInHierarchy) body.Step(dt, colliders);
 			}
 		}
 
@@ -108,11 +109,11 @@ namespace UnityEngine {
 		/// Gravity and the forces change the velocity, which moves the body; a trigger the body's
 		/// position enters hears OnTriggerEnter2D once per entry, and so does the body.
 		/// </summary>
-		void Step (float dt) {
+		void Step (float dt, List<Collider2D> colliders) {
 			velocity += (new Vector2(0, -9.81f * gravityScale) + force / mass) * dt;
 			force = new Vector2(0, 0);
 			transform.position = transform.position + (Vector3)(velocity * dt);
-			foreach (Collider2D trigger in Physics2D.Colliders()) {
+			foreach (Collider2D trigger in colliders) {
 				if (!trigger.isTrigger || trigger.gameObject == gameObject) continue;
 				if (!trigger.OverlapPoint(transform.position)) {
 					inside.Remove(trigger);
