@@ -58,10 +58,10 @@ public static class Scenes {
 	}
 
 	/// <summary>
-	/// The camera, the parental gate and the settings button, which every level has, and the back
-	/// button of the levels outside Menu and IAP.
+	/// The camera and the parental gate, which every level has, the settings button of the levels
+	/// outside Settings, and the back button of the levels outside Menu and IAP.
 	/// </summary>
-	static void Common (bool back) {
+	static void Common (bool back, bool settingsButton = true) {
 		GameObject camera = Make("Main Camera", null, 0, 0, -10);
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>().orthographicSize = 10;
@@ -78,9 +78,11 @@ public static class Scenes {
 		}
 		Tappable(Make("Overlay", gate, 0, 0, 1), parental, "OverlayTap", 26, 20);
 
-		GameObject settings = Make("Settings Button", null, 0, 8.5f);
-		settings.AddComponent<SettingsButton>();
-		Tappable(settings, settings.AddComponent<LoadSettingsScene>(), "ShowParental");
+		if (settingsButton) {
+			GameObject settings = Make("Settings Button", null, 0, 8.5f);
+			settings.AddComponent<SettingsButton>();
+			Tappable(settings, settings.AddComponent<LoadSettingsScene>(), "ShowParental");
+		}
 		if (back) {
 			GameObject button = Make("Back Button", null, 0, 8.5f);
 			Tappable(button, button.AddComponent<BackButton>(), "BackToMenu");
@@ -110,7 +112,7 @@ public static class Scenes {
 	}
 
 	static void SettingsScene () {
-		Common(true);
+		Common(true, false);
 		Settings settings = Make("Settings").AddComponent<Settings>();
 		GameObject apps = Make("Apps");
 		string[] ios = { "AT", "PaS", "SS", "ST", "TtT", "Vroom" }, android = { "AT", "ST", "TtT", "Vroom" };

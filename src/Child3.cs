@@ -63,8 +63,8 @@ public class Child3 : ChildBehaviour, IChildBehaviour {
 	}
 
 	/// <summary>
-	/// The "all" turns of the three flips sum to zero (+90, -180, +90), as do head (-15, +45, -30)
-	/// and leg (+50, -50, 0), so they end where they began.
+	/// The "all" turns of the three flips sum to zero (+90, -180, +90), as do head (-15, +45, -30),
+	/// arm (+100, +40, -140) and leg (+50, -50, 0), so they end where they began.
 	/// </summary>
 	void OnBack (float delay) {
 		iTweenExtensions.RotateBy(all, new Vector3(0, 0, 90/360f), 1.1f, delay, EaseType.linear);
@@ -86,7 +86,7 @@ public class Child3 : ChildBehaviour, IChildBehaviour {
 
 	void OnFeet (float delay) {
 		iTweenExtensions.RotateBy(all, new Vector3(0, 0, 90/360f), 1.1f, delay, EaseType.linear);
-		iTweenExtensions.RotateBy(arm, new Vector3(0, 0, -150/360f), 0.5f, delay, EaseType.linear);
+		iTweenExtensions.RotateBy(arm, new Vector3(0, 0, -140/360f), 0.5f, delay, EaseType.linear);
 		iTweenExtensions.RotateBy(head, new Vector3(0, 0, -30/360f), 1.1f, delay, EaseType.linear);
 		iTweenExtensions.RotateBy(leg, new Vector3(0, 0, 0), 1.1f, delay, EaseType.linear);
 

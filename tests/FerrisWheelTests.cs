@@ -97,7 +97,9 @@ public class FerrisWheelTests : Play {
 		Program.Tap("IceCream");
 		Assert.Equal(new[] { "sound AudioFall" }, Heard());
 		Assert.Equal("Fall", Clip("IceCream/Body"));
-		Program.Wait(0.8f);
+		Program.Wait(0.5f);
+		Vector3 fell = cone.position;
+		Program.Wait(0.3f);
 		Assert.Equal(new[] { "sound AudioCry" }, Heard());
 		Assert.False(cone.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.True(cone.position.y < start.y);
@@ -108,6 +110,9 @@ public class FerrisWheelTests : Play {
 		Assert.Equal(26, cone.GetComponent<tk2dSprite>().SortingOrder);
 		Assert.Equal("Idle", Clip("IceCream/Body"));
 		Assert.Equal(0, Angle("IceCream/Arm"), 2);
+		Program.Tap("IceCream");
+		Program.Wait(0.5f);
+		Near(fell, cone.position);
 	}
 
 	[Fact]

@@ -59,6 +59,7 @@ public class GateTests : Play {
 		PlayerPrefs.SetString("LastLevel", "Castle");
 		Load("Settings");
 		Assert.Equal(-11.3f, At("Back Button").localPosition.x, 3);
+		Assert.Null(Program.Find("Settings Button"));
 		Program.Tap("Back Button");
 		Assert.Contains("level Castle", Heard());
 		Program.Tap("Back Button");

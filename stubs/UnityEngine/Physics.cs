@@ -81,12 +81,20 @@ namespace UnityEngine {
 	}
 
 	public class Rigidbody2D : Component {
-		public bool isKinematic;
+		bool kinematic;
 		public float mass = 1;
 		public float gravityScale = 1;
 		public Vector2 velocity;
 		Vector2 force;
 		readonly List<Collider2D> inside = new List<Collider2D>();
+
+		/// <summary>
+		/// A body made kinematic stands still: its velocity is cleared.
+		/// </summary>
+		public bool isKinematic {
+			get { return kinematic; }
+			set { kinematic = value; if (value) velocity = new Vector2(0, 0); }
+		}
 
 		/// <summary>
 		/// A kinematic body takes no force.
