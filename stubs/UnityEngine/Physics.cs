@@ -81,20 +81,12 @@ namespace UnityEngine {
 	}
 
 	public class Rigidbody2D : Component {
-		bool kinematic;
+		public bool isKinematic;
 		public float mass = 1;
 		public float gravityScale = 1;
 		public Vector2 velocity;
 		Vector2 force;
 		readonly List<Collider2D> inside = new List<Collider2D>();
-
-		/// <summary>
-		/// A body made kinematic stands still: its velocity is cleared.
-		/// </summary>
-		public bool isKinematic {
-			get { return kinematic; }
-			set { kinematic = value; if (value) velocity = new Vector2(0, 0); }
-		}
 
 		/// <summary>
 		/// A kinematic body takes no force.
@@ -105,11 +97,16 @@ namespace UnityEngine {
 			else this.force += force;
 		}
 
+		/// <summary>
+		/// A kinematic body stands still, active or not: its velocity is cleared.
+		/// </summary>
 		internal static void Simulate (float dt) {
 			List<Collider2D> colliders = Physics2D.Colliders();
 			foreach (GameObject go in Engine.objects.ToArray()) {
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
-				if (body != null && !body.isKinematic && go.activeInHierarchy) body.Step(dt, colliders);
+				if (body == null) continue;
+				if (body.isKinematic) body.velocity = new Vector2(0, 0);
+				else if (go.activeInHierarchy) body.Step(dt, colliders);
 			}
 		}
 
