@@ -21,9 +21,8 @@ public class Helm : GameBehaviour {
 		AudioSource.PlayClipAtPoint(AudioHelm, new Vector3(0, 0, 0));
 
 		StartCoroutine (WaitThenCallback (4.5f, () => {
-			// Sets rotation to all zeros rather than the identity quaternion, not to a stored
-			// start value.
-			wheel.transform.rotation = new Quaternion(0, 0, 0, 0);
+			// Sets rotation to the identity quaternion, not to a stored start value.
+			wheel.transform.rotation = Quaternion.identity;
 
 			isAnimating = false;
 		}));

@@ -176,7 +176,7 @@ public class Peekaboo : GameBehaviour {
 			// after the reset.
 			iTween.Stop(claunBalls[i]);
 			claunBalls[i].transform.localPosition = new Vector3(-0.2f, 0f, 0f);
-			claunBalls[i].transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+			claunBalls[i].transform.localRotation = Quaternion.identity;
 		}
 
 		for (int i = 0; i < 2; i++) {

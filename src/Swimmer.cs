@@ -18,7 +18,7 @@ public class Swimmer : GameBehaviour
     tk2dSprite sprite;
     tk2dSprite spriteBlack;
 
-    void Start()
+    void Awake()
     {
         yOffset = transform.localPosition.y;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Reflection;
 
 public class TouchArea : GameBehaviour
 {
@@ -19,7 +20,7 @@ public class TouchArea : GameBehaviour
 		}
 
         Type type = target.GetType();
-        if (type.GetMethod(MethodName) != null) {
+        if (type.GetMethod(MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) {
                 target.SendMessage(MethodName);
         } else {
             Debug.LogWarning(type+" has no method '"+MethodName+"'!");

@@ -31,7 +31,7 @@ public sealed class Translator
             case SystemLanguage.German:
                 translations.Add("Unlock all", "Alle freischalten");
                 translations.Add("Already purchased?", "Bereits gekauft?");
-                translations.Add("Restore now!", "Aus Einkaufswagen entfernen!");
+                translations.Add("Restore now!", "Jetzt wiederherstellen!");
                 translations.Add("Cannot connect to store.", "Verbindung zum Store kann nicht hergestellt werden");
                 break;
             case SystemLanguage.Slovak:

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Reflection;
 
 public class Trigger : GameBehaviour
 {
@@ -22,7 +23,7 @@ public class Trigger : GameBehaviour
 		}
 		
         Type type = Target.GetType();
-        if (type.GetMethod(MethodName) != null) {
+        if (type.GetMethod(MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) {
                 Target.SendMessage(MethodName, other);
         } else {
             Debug.LogWarning(type+" has no method '"+MethodName+"'!");

@@ -92,7 +92,7 @@ public class GateTests : Play {
 		host.StandardInput.WriteLine("wait 1");
 		host.StandardInput.WriteLine("show Restore");
 		host.StandardInput.Close();
-		Assert.Contains("text Aus Einkaufswagen entfernen!", host.StandardOutput.ReadToEnd());
+		Assert.Contains("text Jetzt wiederherstellen!", host.StandardOutput.ReadToEnd());
 		host.WaitForExit();
 	}
 }

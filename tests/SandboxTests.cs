@@ -96,6 +96,7 @@ public class SandboxTests : Play {
 			Assert.Equal("Idle", Clip("Theatre/Curtains/Curtain - Right"));
 		}
 		Assert.Equal(new[] { "sound AudioPrincess", "sound AudioWizard", "sound AudioClaun" }, Sounds());
+		Assert.Equal(0, Angle("Theatre/Claun/Balls/Blue"));
 	}
 
 	[Fact]

@@ -98,11 +98,7 @@ namespace UnityEngine {
 			List<Action> answers = later;
 			later = new List<Action>();
 			Input.Step();
-			// Start goes from the last made to the first, so children start before their parents,
-			// as the engine orders a loaded scene.
-			List<Component> starting = Running();
-			starting.Reverse();
-			foreach (Component component in starting) {
+			foreach (Component component in Running()) {
 				if (!component.started && Alive(component)) {
 					component.started = true;
 					Send(component, "Start");

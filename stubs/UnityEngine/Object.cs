@@ -208,14 +208,11 @@ namespace UnityEngine {
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1, 1, 1);
 
-		/// <summary>
-		/// A rotation of all zeros, which holds no turn, is taken as none.
-		/// </summary>
 		public Quaternion localRotation {
 			get { return rotationValue; }
 			set {
 				float length = (float)Math.Sqrt(value.x * value.x + value.y * value.y + value.z * value.z + value.w * value.w);
-				rotationValue = length == 0 ? Quaternion.identity : new Quaternion(value.x / length, value.y / length, value.z / length, value.w / length);
+				rotationValue = new Quaternion(value.x / length, value.y / length, value.z / length, value.w / length);
 			}
 		}
 
