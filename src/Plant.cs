@@ -50,10 +50,7 @@ public class Plant : GameBehaviour {
 		}));
 	}
 
-	/// <summary>
-	/// index is a float only to be cast back to an int array index.
-	/// </summary>
-	void Scale(float index, float scale, float delay) {
-		iTweenExtensions.ScaleTo(children[(int) index], new Vector3(scale, scale, 1), 0.4f, delay, EaseType.easeOutSine);
+	void Scale(int index, float scale, float delay) {
+		iTweenExtensions.ScaleTo(children[index], new Vector3(scale, scale, 1), 0.4f, delay, EaseType.easeOutSine);
 	}
 }

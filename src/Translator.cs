@@ -142,7 +142,7 @@ public sealed class Translator
             }
             else
             {
-                return (string)translations[key];
+                return translations[key];
             }
         }
         else
