@@ -44,13 +44,12 @@ public class TelescopeBoy : GameBehaviour
             playFirstAudio = !playFirstAudio;
         }));
 
-        // The rotation amounts are fractions of a full turn: 0.125 is 45° for the arm and 0.0277…
-        // is 10° for the head. The returns start at 3 s with the opposite amounts.
-        iTweenExtensions.RotateBy(arm, new Vector3(0, 0, 0.125f), 0.5f, 0f, EaseType.linear);
-        iTweenExtensions.RotateBy(head, new Vector3(0, 0, -0.027777778f), 0.3f, 0.2f, EaseType.linear);
+        // The arm turns 45° and the head 10°; the returns start at 3 s with the opposite amounts.
+        iTweenExtensions.RotateBy(arm, new Vector3(0, 0, 45f / 360), 0.5f, 0f, EaseType.linear);
+        iTweenExtensions.RotateBy(head, new Vector3(0, 0, -10f / 360), 0.3f, 0.2f, EaseType.linear);
 
-        iTweenExtensions.RotateBy(arm, new Vector3(0, 0, -0.125f), 0.5f, 3f, EaseType.linear);
-        iTweenExtensions.RotateBy(head, new Vector3(0, 0, 0.027777778f), 0.3f, 3f, EaseType.linear);
+        iTweenExtensions.RotateBy(arm, new Vector3(0, 0, -45f / 360), 0.5f, 3f, EaseType.linear);
+        iTweenExtensions.RotateBy(head, new Vector3(0, 0, 10f / 360), 0.3f, 3f, EaseType.linear);
 
         // At 3.6 s the returning tweens (3 s + 0.5 s) are done. Snapping to the stored rotations
         // removes any drift left by the tweens.
