@@ -103,15 +103,13 @@ public class Pot : GameBehaviour {
 			return;
 		}
 
-		float delay = 0;
 		FadeCherries (lastCherry, 0.2f, 1, 0);
 
 		// The old group sinks 1 unit while fading, then jumps up 4 units, for a net +3 that undoes
 		// the -3 fall of each child.
 		iTweenExtensions.MoveBy(cherries[lastCherry].gameObject, new Vector3(0, -1, 0), 0.3f, 0, EaseType.easeOutSine);
-		delay = 0.35f;
 
-		StartCoroutine(WaitThenCallback(delay, () => {
+		StartCoroutine(WaitThenCallback(0.35f, () => {
 			iTweenExtensions.MoveBy(cherries[lastCherry].gameObject, new Vector3(0, 4, 0), 0.1f, 0, EaseType.easeOutSine);
 			callback();
 		}));
