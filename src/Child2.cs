@@ -45,21 +45,21 @@ public class Child2 : ChildBehaviour, IChildBehaviour
             iTweenExtensions.MoveBy(this.gameObject, new Vector3(0f, 12f, 0f), 0.6f, 0f, EaseType.easeOutQuad);
             Crouch(0);
             iTweenExtensions.RotateBy(all, new Vector3(0f, 0f, 1), 1.2f, 0f, EaseType.easeOutSine);
-            Straghten(0.8f);
+            Straighten(0.8f);
             iTweenExtensions.MoveBy(this.gameObject, new Vector3(0f, -12f, 0f), 0.6f, 0.65f, EaseType.spring);
             StartCoroutine(WaitThenCallback(1.2f, CastleImpact));
 
             iTweenExtensions.MoveBy(this.gameObject, new Vector3(0f, 12f, 0f), 0.6f, 1.3f, EaseType.easeOutQuad);
             Crouch(1.3f);
             iTweenExtensions.RotateBy(all, new Vector3(0f, 0f, -1), 1.2f, 1.3f, EaseType.easeOutSine);
-            Straghten(2.1f);
+            Straighten(2.1f);
             iTweenExtensions.MoveBy(this.gameObject, new Vector3(0f, -12f, 0f), 0.6f, 1.95f, EaseType.spring);
             StartCoroutine(WaitThenCallback(2.5f, CastleImpact));
             
             iTweenExtensions.MoveBy(this.gameObject, new Vector3(0f, 12f, 0f), 0.6f, 2.6f, EaseType.easeOutQuad);
             Crouch(2.6f);
             iTweenExtensions.RotateBy(all, new Vector3(0f, 0f, +1), 1.2f, 2.6f, EaseType.easeOutSine);
-            Straghten(3.4f);
+            Straighten(3.4f);
             iTweenExtensions.MoveBy(this.gameObject, new Vector3(0f, -12f, 0f), 0.6f, 3.25f, EaseType.spring);
             StartCoroutine(WaitThenCallback(3.8f, CastleImpact));
 
@@ -83,7 +83,7 @@ public class Child2 : ChildBehaviour, IChildBehaviour
     		StartCoroutine(WaitThenCallback(delay+0.25f, PlayShout1));
 	}
 
-	private void Straghten(float delay)
+	private void Straighten(float delay)
 	{
 		iTweenExtensions.RotateBy(arm, new Vector3(0f, 0f, 120f/360), 0.4f, delay, EaseType.easeOutExpo);
 		iTweenExtensions.RotateBy(head, new Vector3(0f, 0f, -25f/360), 0.4f, delay, EaseType.easeOutExpo);

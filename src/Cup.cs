@@ -14,7 +14,7 @@ public class Cup : GameBehaviour {
 
 	private GameObject[,] cherries = new GameObject[3,3];
 	private int lastCherry = -1;
-	private int randomCherry;
+	private int cherryInRow;
 
 	private int nextBerry;
 	private int nextFlower;
@@ -72,9 +72,9 @@ public class Cup : GameBehaviour {
 		if (cups.nextCherry != -1) {
 			lastCherry = cups.nextCherry;
 
-			// randomCherry picks one of the three items in the row chosen by cups.nextCherry.
-			FadeTo(cherries[lastCherry, randomCherry], 0.3f, 0f, 1f);
-			cherries[lastCherry, randomCherry].MoveBy(new Vector3(0, -2f, 0), 0.3f, 0f, iTween.EaseType.linear);
+			// cherryInRow picks one of the three items in the row chosen by cups.nextCherry.
+			FadeTo(cherries[lastCherry, cherryInRow], 0.3f, 0f, 1f);
+			cherries[lastCherry, cherryInRow].MoveBy(new Vector3(0, -2f, 0), 0.3f, 0f, iTween.EaseType.linear);
 		}
 		
 		StartCoroutine(WaitThenCallback(0.7f, delegate {
@@ -93,17 +93,17 @@ public class Cup : GameBehaviour {
 		}
 
 		if (lastCherry != -1) {
-			FadeTo(cherries[lastCherry, randomCherry], 0.3f, 1f, 0f);
+			FadeTo(cherries[lastCherry, cherryInRow], 0.3f, 1f, 0f);
 			// Drops slightly while fading out; after 0.7 s it is raised 2.5 units, undoing both
 			// the 2-unit drop from Show and this 0.5.
-			cherries[lastCherry, randomCherry].MoveBy(new Vector3(0, -0.5f, 0), 0.1f, 0f, iTween.EaseType.linear);
+			cherries[lastCherry, cherryInRow].MoveBy(new Vector3(0, -0.5f, 0), 0.1f, 0f, iTween.EaseType.linear);
 		}
 		
 		StartCoroutine(WaitThenCallback(0.7f, delegate {
 			if (lastCherry != -1) {
-				cherries[lastCherry, randomCherry].MoveBy(new Vector3(0, 2.5f, 0), 0.1f, 0f, iTween.EaseType.linear);
+				cherries[lastCherry, cherryInRow].MoveBy(new Vector3(0, 2.5f, 0), 0.1f, 0f, iTween.EaseType.linear);
 				// Cycles to the next item in the row for the following Show.
-				randomCherry = (randomCherry + 1) % 3;
+				cherryInRow = (cherryInRow + 1) % 3;
 			}
 
 			isGrowing = false;
